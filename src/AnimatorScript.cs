@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AnimatorScript : MonoBehaviour
+{
+    [SerializeField] private GameObject UndoAnimator;
+
+    public void UndoClose() // Closes undo panel.
+    {
+        UndoAnimator.GetComponent<Animator>().SetTrigger("IsClosingUndo");
+    }
+}
