@@ -1,10 +1,10 @@
 // The start: plays the surgery scene as a player would, J1 to J8 of the game's jobs, and prints what the player sees.
 using System;
-using Object = UnityEngine.Object;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using Object = UnityEngine.Object;
 
 SurgeryScene scene = new SurgeryScene();
 PanelsManager panels = scene.PanelsManager;

@@ -15,16 +15,16 @@ public class SurgeryScene
     public readonly Animator OtherAnimator = New<Animator>("Other animator"), UndoAnimator = New<Animator>("Undo animator"), OutroAnimator = New<Animator>("Outro animator");
     public readonly AudioSource TextAudio = New<AudioSource>("Text audio"), UndoingAudio = New<AudioSource>("Undoing audio"), VitalSignsAudio;
     public readonly Manager Manager = New<Manager>("Manager");
-    public readonly TextSound TextSound = New<TextSound>("Text sound");
+    private readonly TextSound TextSound = New<TextSound>("Text sound");
     public readonly PanelsManager PanelsManager = New<PanelsManager>("Panels manager");
     public readonly PlaceOrganProcedure PlaceOrganProcedure = New<PlaceOrganProcedure>("Place organ procedure");
     public readonly OrganDisplay Heart, Lung;
     public readonly UndoButtons UndoLung, UndoScalpel; // Completed procedures: the lung placed, a scalpel removed.
-    public readonly AnimatorScript AnimatorScript = New<AnimatorScript>("Animator script");
+    private readonly AnimatorScript AnimatorScript = New<AnimatorScript>("Animator script");
     public readonly OtherAnimationScript OtherAnimationScript = New<OtherAnimationScript>("Other animation");
     public readonly VitalSignsAnimation VitalSigns;
     public readonly OutroAnimationScript Outro = New<OutroAnimationScript>("Outro animation");
-    public readonly EndingManager EndingManager = New<EndingManager>("Ending manager");
+    private readonly EndingManager EndingManager = New<EndingManager>("Ending manager");
 
     public SurgeryScene()
     {
