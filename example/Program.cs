@@ -1,4 +1,4 @@
-// The start: plays the surgery scene as a player would, J1 to J8 of the game's jobs, and prints what the player sees.
+// Plays the surgery scene as a player would, through every job of the game, and prints what the player sees.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,39 +21,39 @@ void Show(string step)
 Time.Advance(0.01); // First frame: Start.
 scene.UndoLung.ShouldBeUndone = false; // The lung was placed right.
 scene.OtherAnimationScript.OnFadeInComplete();
-Show("J1 faded in");
+Show("faded in");
 scene.OtherAnimationScript.DisplayPanelClose();
 panels.HideProcedureButtons();
 scene.PlaceOrganProcedure.PlaceOrganStart();
-Show("J1 display closed; J2 place an organ");
+Show("display closed; place an organ");
 
 scene.Heart.DisplayOrganDescritpion();
 Time.Advance(0.3);
-Show("J3 hover the heart for 0.3 s");
+Show("hover the heart for 0.3 s");
 scene.Heart.DisplayOrganDescritpionNone();
 scene.Lung.DisplayOrganDescritpion();
 Time.Advance(1);
-Show("J3 leave it, hover the lung for 1 s");
+Show("leave it, hover the lung for 1 s");
 scene.Lung.DisplayOrganDescritpionNone();
 Input.MouseHeld = true;
 scene.Heart.DisplayOrganDescritpion();
 Input.MouseHeld = false;
-Show("J3 leave it, hover the heart with the mouse held");
+Show("leave it, hover the heart with the mouse held");
 
 scene.Heart.TellManager();
 panels.ShowLocationButtons();
 panels.ShowLocationAttachOption();
-Show("J4 choose the heart and a location");
+Show("choose the heart and a location");
 panels.HideLocationAttachOption();
 scene.Lung.OrganLocationBack(); // A slip: the lung was not chosen.
 scene.Heart.OrganLocationBack();
 panels.BackToProcedures();
-Show("J4 back on the lung (a slip, no change), on the heart, and to the procedures");
+Show("back on the lung (a slip, no change), on the heart, and to the procedures");
 
 panels.HideProcedureButtons();
 scene.PlaceOrganProcedure.RemoveObjectStart();
 panels.ShowForeignBodiesRemoveOption();
-Show("J2 remove an object; J5 a foreign body chosen");
+Show("remove an object; a foreign body chosen");
 panels.HideForeignBodiesRemoveOption();
 panels.HideForeignBodies();
 panels.BackToProcedures();
@@ -63,7 +63,7 @@ scene.UndoLung.DisplayCompletedProcedure();
 scene.UndoLung.TellManagerUndo();
 panels.ShowUndoProcedureOptions();
 scene.UndoScalpel.DisplayCompletedProcedure();
-Show("J2 undo a procedure; J6 the lung chosen, the scalpel hovered");
+Show("undo a procedure; the lung chosen, the scalpel hovered");
 scene.UndoLung.ToldOptionNoUndo();
 panels.HideUndoProcedureOptions();
 scene.UndoScalpel.DisplayCompletedProcedure();
@@ -73,21 +73,21 @@ foreach (UndoButtons chosen in new[] { scene.UndoScalpel, scene.UndoLung }) // B
     scene.UndoLung.UndoneProcedure(); // The confirm button tells every entry.
     scene.UndoScalpel.UndoneProcedure();
     Time.Advance(1);
-    Show($"J6 {chosen.name} confirmed: undoing");
+    Show($"{chosen.name} confirmed: undoing");
     Time.Advance(3);
-    Show("J6 3 s later");
+    Show("3 s later");
 }
 panels.BackToProcedures();
 
 scene.OtherAnimationScript.FadeOut();
-Show("J7 end the surgery: fading out");
+Show("end the surgery: fading out");
 scene.OtherAnimationScript.OnFadeOutComplete();
 Time.Advance(0.01);
-Show("J7 fade-out complete: vital signs");
+Show("fade-out complete: vital signs");
 scene.VitalSigns.OnAnimationEnd();
 scene.Outro.OutroFadeIn();
 scene.Outro.OnOutroFadeInComplete();
-Show("J7 vital signs ended; J8 outro faded in: the ending");
+Show("vital signs ended; outro faded in: the ending");
 scene.Outro.OutroFadeOut();
 scene.Outro.OnOutroFadeOutComplete();
-Show($"J8 outro faded out: scene {SceneManager.LoadedScene} loaded again");
+Show($"outro faded out: scene {SceneManager.LoadedScene} loaded again");

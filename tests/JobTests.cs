@@ -23,7 +23,7 @@ public class JobTests : SurgeryScene // Each job played on the example's scene, 
     }
 
     [Fact]
-    public void J1IntroFadeAndDisplayPanel()
+    public void IntroFadeAndDisplayPanel()
     {
         Assert.Equal(("", null, null), Display());
         OtherAnimationScript.OnFadeInComplete();
@@ -33,7 +33,7 @@ public class JobTests : SurgeryScene // Each job played on the example's scene, 
     }
 
     [Fact]
-    public void J2ChoosingAProcedure()
+    public void ChoosingAProcedure()
     {
         PanelsManager.HideProcedureButtons();
         Assert.Equal(new[] { false, false }, Active("Place organ", "Undo procedure"));
@@ -49,7 +49,7 @@ public class JobTests : SurgeryScene // Each job played on the example's scene, 
     }
 
     [Fact]
-    public void J3OrganInformationOnHover()
+    public void OrganInformationOnHover()
     {
         Assert.Equal("Lung", Lung.ButtonOrganName);
         Lung.DisplayOrganDescritpion();
@@ -77,7 +77,7 @@ public class JobTests : SurgeryScene // Each job played on the example's scene, 
     }
 
     [Fact]
-    public void J4ChoosingAnOrganAndItsLocation()
+    public void ChoosingAnOrganAndItsLocation()
     {
         Organ heart = Heart.organ;
         PanelsManager.ShowOrganButtons();
@@ -105,7 +105,7 @@ public class JobTests : SurgeryScene // Each job played on the example's scene, 
     }
 
     [Fact]
-    public void J5ForeignBodyPanels()
+    public void ForeignBodyPanels()
     {
         PanelsManager.ShowForeignBodies();
         PanelsManager.ShowForeignBodiesRemoveOption();
@@ -116,7 +116,7 @@ public class JobTests : SurgeryScene // Each job played on the example's scene, 
     }
 
     [Fact]
-    public void J6UndoingACompletedProcedure()
+    public void UndoingACompletedProcedure()
     {
         PanelsManager.ShowUndoLocations();
         PanelsManager.ShowUndoProcedureOptions();
@@ -177,7 +177,7 @@ public class JobTests : SurgeryScene // Each job played on the example's scene, 
     }
 
     [Fact]
-    public void J7EndingTheSurgeryAndTheVitalSigns()
+    public void EndingTheSurgeryAndTheVitalSigns()
     {
         OtherAnimationScript.OnFadeInComplete();
         Heart.DisplayOrganDescritpion();
@@ -194,7 +194,7 @@ public class JobTests : SurgeryScene // Each job played on the example's scene, 
     }
 
     [Fact]
-    public void J8OutroAndEnding()
+    public void OutroAndEnding()
     {
         Outro.OutroFadeIn();
         Outro.OnOutroFadeInComplete();
