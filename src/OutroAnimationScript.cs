@@ -13,7 +13,8 @@ public class OutroAnimationScript : MonoBehaviour
     }
 
     public void OutroFadeIn()
-    { OutroAnimator.GetComponent<Animator>().SetTrigger("OutroFadeIn");
+    {
+        OutroAnimator.GetComponent<Animator>().SetTrigger("OutroFadeIn");
     }
 
     public void OnOutroFadeInComplete()
